@@ -106,7 +106,7 @@ namespace UnityEngine {
 				return;
 			}
 			WaitForSeconds wait = r.body.Current as WaitForSeconds;
-			r.wakeAt = Time.time + (wait == null ? 0 : wait.seconds);
+			r.wakeAt = Time.now + (wait == null ? 0 : wait.seconds);
 			r.frame = Time.frameCount;
 		}
 	}
@@ -114,14 +114,14 @@ namespace UnityEngine {
 	class Routine {
 		public IEnumerator body;
 		public string name;
-		public float wakeAt;
+		public double wakeAt;
 		public int frame;
 	}
 
 	/// <summary>The host's frame loop: Frame runs one frame of the given length, Run frames for a span.</summary>
 	public static class Engine {
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
-		static float fixedTime;
+		static double fixedTime;
 		const float FixedStep = 0.02f;
 
 		public static void Run (float seconds, float step = 0.02f) {
@@ -132,13 +132,13 @@ namespace UnityEngine {
 		public static void Frame (float seconds = 0.02f) {
 			Time.frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
-			Time.time += Time.deltaTime;
+			Time.now += Time.deltaTime;
 			foreach (MonoBehaviour b in Live ())
 				if (!b.started) {
 					b.started = true;
 					Call (b, "Start");
 				}
-			while (fixedTime + FixedStep <= Time.time + 1e-4f) {
+			while (fixedTime + FixedStep <= Time.now + 1e-6) {
 				fixedTime += FixedStep;
 				Time.deltaTime = FixedStep;
 				foreach (MonoBehaviour b in Live ())
@@ -149,7 +149,7 @@ namespace UnityEngine {
 				Call (b, "Update");
 			foreach (MonoBehaviour b in Live (false))
 				foreach (Routine r in b.routines.ToArray ())
-					if (b.routines.Contains (r) && r.frame < Time.frameCount && Time.time + 1e-4f >= r.wakeAt)
+					if (b.routines.Contains (r) && r.frame < Time.frameCount && Time.now + 1e-6 >= r.wakeAt)
 						b.Step (r);
 		}
 
@@ -203,7 +203,9 @@ namespace UnityEngine {
 	public static class Time {
 		public static float timeScale = 1;
 		public static float deltaTime;
-		public static float time;
+		// Kept in double, so that long runs do not drift against the waits.
+		internal static double now;
+		public static float time { get { return (float)now; } }
 		public static int frameCount;
 	}
 
@@ -276,14 +278,14 @@ namespace UnityEngine {
 		public AudioClip clip;
 		float level = 1;
 		bool playing;
-		float startAt;
+		double startAt;
 
 		public float volume {
 			get { return level; }
 			set { level = Mathf.Clamp01 (value); }
 		}
 
-		public bool isPlaying { get { return playing && Time.time + 1e-4f >= startAt; } }
+		public bool isPlaying { get { return playing && Time.now + 1e-6 >= startAt; } }
 
 		public void Play () {
 			PlayDelayed (0);
@@ -291,7 +293,7 @@ namespace UnityEngine {
 
 		public void PlayDelayed (float delay) {
 			playing = true;
-			startAt = Time.time + delay;
+			startAt = Time.now + delay;
 		}
 
 		public void Stop () {
