@@ -189,6 +189,29 @@ public class LevelTests {
 		Assert.Equal ("Pick Bat", main.LiveObjText.text);
 	}
 
+	[Theory]
+	[InlineData (true)]
+	[InlineData (false)]
+	public void ObjectiveTextsShowAtOnceAndTheLiveObjectiveAndPanelAfterWait (bool isFPS) {
+		Level ();
+		TextHandler texts = new GameObject ("TextHandler").AddComponent<TextHandler> ();
+		texts.ObjectiveTextFPS = "Reach the HQ";
+		texts.ObjectiveTextRCC = "Drive to the HQ";
+		texts.LiveObjText = "HQ";
+		texts.IsFPS = isFPS;
+		texts.Wait = 2;
+		Engine.Frame ();
+		Assert.Equal ("Reach the HQ", main.ObjectiveText.text);
+		Assert.Equal ("Drive to the HQ", main.ObjectiveTextRcc.text);
+		Engine.Run (1.98f);
+		Assert.Null (main.LiveObjText.text);
+		Assert.False (main.ObjectivePanelFPS.activeSelf || main.ObjectivePanelRcc.activeSelf);
+		Engine.Frame ();
+		Assert.Equal ("HQ", main.LiveObjText.text);
+		Assert.Equal (isFPS, main.ObjectivePanelFPS.activeSelf);
+		Assert.Equal (!isFPS, main.ObjectivePanelRcc.activeSelf);
+	}
+
 	[Fact]
 	public void FaderDarkensOverASecondAndClearsAgain () {
 		SceneManager.LoadScene ("Fade");
