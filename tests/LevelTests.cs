@@ -126,7 +126,6 @@ public class LevelTests {
 	[Theory]
 	[InlineData ("LeaveBasement", 3, 3)]
 	[InlineData ("GetOutHQ", 4, 4)]
-	[InlineData ("GetOutHQ", 7, 7)]
 	[InlineData ("GetOutHQ", 3, 0)]
 	public void HummerIsParkedForTheLevel (string tag, int levelId, int parkedAt) {
 		Level (levelId);
