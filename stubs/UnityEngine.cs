@@ -30,7 +30,7 @@ namespace UnityEngine {
 		internal bool destroyed;
 		bool active = true;
 
-		public GameObject (string name = "GameObject") {
+		public GameObject (string name) {
 			this.name = name;
 			transform = AddComponent<Transform> ();
 			Engine.objects.Add (this);
@@ -54,7 +54,7 @@ namespace UnityEngine {
 		}
 
 		public T AddComponent<T> () where T : Component, new() {
-			T c = new T { gameObject = this, name = name };
+			T c = new T { gameObject = this };
 			components.Add (c);
 			return c;
 		}
@@ -203,9 +203,8 @@ namespace UnityEngine {
 	public static class Time {
 		public static float timeScale = 1;
 		public static float deltaTime;
-		// Kept in double, so that long runs do not drift against the waits.
+		// Game time, kept in double so that long runs do not drift against the waits.
 		internal static double now;
-		public static float time { get { return (float)now; } }
 		public static int frameCount;
 	}
 
