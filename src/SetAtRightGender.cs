@@ -8,8 +8,8 @@ public class SetAtRightGender : MonoBehaviour {
 	GameObject FemaleSpot;
 
 	void Start () {
-		FemaleSpot = transform.gameObject.transform.GetChild (0).gameObject;
-		MaleSpot = transform.gameObject.transform.GetChild (1).gameObject;
+		FemaleSpot = transform.GetChild (0).gameObject;
+		MaleSpot = transform.GetChild (1).gameObject;
 	
 	}
 	

@@ -9,12 +9,12 @@ public class SoldierAIEnable : MonoBehaviour {
 	void Update () {
 		if(StaticVariables.IsPicked){
 			
-			for (int i = 0; i < transform.gameObject.transform.childCount; i++) {
+			for (int i = 0; i < transform.childCount; i++) {
 				// Every direct child needs AI, NPCAttack and CharacterDamage components, or
 				// GetComponent returns null here.
-				transform.gameObject.transform.GetChild (i).gameObject.GetComponent<AI> ().enabled = true;
-				transform.gameObject.transform.GetChild (i).gameObject.GetComponent<NPCAttack> ().enabled = true;
-				transform.gameObject.transform.GetChild (i).gameObject.GetComponent<CharacterDamage> ().enabled = true;	
+				transform.GetChild (i).gameObject.GetComponent<AI> ().enabled = true;
+				transform.GetChild (i).gameObject.GetComponent<NPCAttack> ().enabled = true;
+				transform.GetChild (i).gameObject.GetComponent<CharacterDamage> ().enabled = true;	
 			}
 
 			for (int i = 0; i < RadarItem.Length; i++) {
