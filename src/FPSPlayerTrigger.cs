@@ -41,7 +41,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
             other.gameObject.SetActive(false);
             // Assumes every such zone has at least one child; GetChild(0) throws on a childless
             // trigger. The child is destroyed while the parent is only hidden.
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(WaitForLeavingBasement());
         }
 
@@ -50,7 +50,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
         {
             main.ParkingCounterIncrement();
             other.gameObject.SetActive(false);
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(WaitForEnterBasement());
 
         }
@@ -60,7 +60,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
         {
             main.ParkingCounterIncrement();
             other.gameObject.SetActive(false);
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(WaitForGetInHummer());
 
         }
@@ -70,7 +70,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
         {
             main.ParkingCounterIncrement();
             other.gameObject.SetActive(false);
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(WaitForGetInHQ());
 
         }
@@ -80,7 +80,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
         {
             main.ParkingCounterIncrement();
             other.gameObject.SetActive(false);
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(WaitForGetOutHQ());
 
         }
@@ -89,7 +89,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
         {
             main.ParkingCounterIncrement();
             other.gameObject.SetActive(false);
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(WaitForInstructions(other.gameObject));
 
         }
@@ -98,7 +98,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
         if (other.tag == "ReportBoss")
         {
             other.gameObject.SetActive(false);
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(WaitForBossReport());
 
         }
@@ -108,7 +108,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
         {
             main.ParkingCounterIncrement();
             other.gameObject.SetActive(false);
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(GetInTruckWait());
 
         }
@@ -130,7 +130,7 @@ public class FPSPlayerTrigger : MonoBehaviour {
         {
             main.ParkingCounterIncrement();
             other.gameObject.SetActive(false);
-            Destroy((other.gameObject.transform.GetChild(0)).gameObject);
+            Destroy(other.gameObject.transform.GetChild(0).gameObject);
             StartCoroutine(GetInWareHouseWait());
 
         }
